@@ -109,6 +109,11 @@ namespace ConfigureMosaicUI {
 		/// <param name="args">Event parameter.</param>
 		public void OnClick_ShowHelp(object sender, RoutedEventArgs args) {
 			args.Handled = true;
+
+			// Show a short help on the buttons
+			MessageWndBase.ShowMsgWnd(MessageWndTyp.OK, this, "Add display / Add Mosaic: append a grid.\nChange: displays, grid size and rotation of the selected grid.\n"
+					+ "Delete, Up, Down: remove or move the selected grid.\nDesktop: check the grids and show the desktop.\n"
+					+ "Save, Load: write or read the grids.\nBatch file: write a batch file that runs configureMosaic.exe.", "Help", MessageWndIcon.Information);
 		}
 
 		/// <summary>

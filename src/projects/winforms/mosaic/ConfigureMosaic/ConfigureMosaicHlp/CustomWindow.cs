@@ -1,0 +1,9 @@
+namespace ConfigureMosaicHlp {
+	using System.Windows;
+
+	/// <summary>
+	/// Base class of the program's windows.
+	/// </summary>
+	public class CustomWindow: Window {
+	}
+}
