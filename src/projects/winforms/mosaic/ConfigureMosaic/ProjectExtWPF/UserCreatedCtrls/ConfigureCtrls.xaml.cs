@@ -176,7 +176,7 @@ namespace ConfigureMosaicUI {
 			}
 
 			// Invalid number or zero
-			thisobj.GPUDisplayInfoQList.Clear();
+			thisobj.GPUDisplayInfoQList = new List<SimpleComboBoxElement>();
 		}
 
 		/// <summary>
