@@ -190,21 +190,21 @@ namespace ConfigureMosaicUI {
 			if ( args.NewValue is int ) {
 				int q = (int)args.NewValue;
 
-				int rows;
+				int cols;
 				int n = -1;
 				List<GridSizeComboBoxElement> dscb = new List<GridSizeComboBoxElement>();
 				
 				// Get valid grid sizes for passed number
-				ConfigureMosaicVM.GridConfig gridcfg = thisobj.DataContext as ConfigureMosaicVM.GridConfig;
+				GridConfig gridcfg = thisobj.DataContext as GridConfig;
 				int pickrows = (gridcfg != null) ? gridcfg.GridRows : -1;
 				int pickcols = (gridcfg != null) ? gridcfg.GridCols : -1;
 
 				int e = 0;
 				for ( int r = 1 ; r <= q ; r++) {
-					rows = q / r;		// Calc number of columns and check if integer result
-					if ( (r*rows) == q ) {
-						dscb.Add(new GridSizeComboBoxElement(e, String.Format("{0} x {1}", r, rows), r, rows));
-						if ( r == pickrows && rows == pickcols ) {
+					cols = q / r;		// Calc number of columns and check if integer result
+					if ( (r*cols) == q ) {
+						dscb.Add(new GridSizeComboBoxElement(e, String.Format("{0} x {1}", r, cols), r, cols));
+						if ( r == pickrows && cols == pickcols ) {
 							n = e;
 						}
 						e += 1;
