@@ -216,8 +216,7 @@ namespace ConfigureMosaicUI {
 
 				// Select ComboBox element if possible
 				if ( thisobj._GridSizeCtrl != null ) {
-					int count = dscb.Count;
-					thisobj._GridSizeCtrl.SelectedIndex = count > 0 && n < 0 ? 0 : n;
+					thisobj._GridSizeCtrl.SelectedIndex = dscb.Count > 0 && n < 0 ? 0 : n;
 				}
 			}
 			else {

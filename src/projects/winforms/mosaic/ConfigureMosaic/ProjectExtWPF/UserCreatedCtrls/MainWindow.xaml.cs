@@ -277,9 +277,8 @@ namespace ConfigureMosaicUI {
 			wnd.Owner = this;
 			wnd.DataContext = vm.GridConfigList[currsel];
 			// Position window carefully next to the Display configuration window
-			GridConfigWnd tmpwnd = wnd;
 			wnd.Left = this.Left - 300;
-			wnd.Top = this.Top - (tmpwnd.MinHeight - this.ActualHeight)/2;
+			wnd.Top = this.Top - (wnd.MinHeight - this.ActualHeight)/2;
 			wnd.ShowDialog();
 		}
 
